@@ -34,15 +34,13 @@ namespace GALREVAN.PortalModules.UiNavigation.Components
         {
             var categoryCode = Request.Query["categoryCode"];
             var catDetail = await _portalCategoryService.FindCategoryByCodeAsync(GetApplicationId(), categoryCode);
-            var listCategory = new List<string>();
             // CompleteCode is a slash-separated path, so its first segment is the top-level
             // category; an unknown or missing code leaves the list empty.
-            listCategory = catDetail != null ? catDetail.CompleteCode.Split("/").ToList()
+            var listCategory = catDetail != null ? catDetail.CompleteCode.Split("/").ToList()
                 :new List<string>();
             string mainCategoryCode = listCategory.Count > 0 ? listCategory[0] : string.Empty;
             var viewModel = await Process(moduleViewModel);
-            var webPortalSetting = await GetPortalSetting();
-            var portalSetting = webPortalSetting as WebPortalSetting;
+            var portalSetting = await GetPortalSetting() as WebPortalSetting;
             string navigationGroupCode = GetMetaFieldValue(viewModel.ModuleConfig, "NavGroupCode", "");
             string style = GetMetaFieldValue(viewModel.ModuleConfig, "Style", "");
             // Each language link falls back to a fixed default address when its setting is empty.
@@ -56,7 +54,6 @@ namespace GALREVAN.PortalModules.UiNavigation.Components
                 // Empty entries are dropped and each code is trimmed, so "a, b,,c" yields three
                 // codes.
                 var listMainNavPreTrim = mainNavs.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                listCodeMainNav = new List<string>();
                 foreach (var mainNavs1 in listMainNavPreTrim) {
                     listCodeMainNav.Add(mainNavs1.Trim());
                 }
@@ -71,14 +68,12 @@ namespace GALREVAN.PortalModules.UiNavigation.Components
 			bool useCenterMainNav = false;
 			if (!string.IsNullOrEmpty(centerMainNav))
 			{
-				bool useCenterMainNavTmp = Convert.ToBoolean(centerMainNav);
-				useCenterMainNav = useCenterMainNavTmp;
+				useCenterMainNav = Convert.ToBoolean(centerMainNav);
 			}
 			bool hideIconListTmp = false;
 			if (!string.IsNullOrEmpty(hideIconList))
 			{
-				bool hideIconListTmp2 = Convert.ToBoolean(hideIconList);
-				hideIconListTmp = hideIconListTmp2;
+				hideIconListTmp = Convert.ToBoolean(hideIconList);
 			}
 			string numberOfMainNavTmp = GetMetaFieldValue(viewModel.ModuleConfig, "NumberOfMainNav", "");
 
@@ -88,7 +83,7 @@ namespace GALREVAN.PortalModules.UiNavigation.Components
             var portalNavigationEntities = navigations as PortalNavigationEntity[] ?? navigations.ToArray();
             // Top-level items are those with no parent, sorted by Order.
             var menuParents = portalNavigationEntities.Where(x => !x.ParentId.HasValue).OrderBy(x => x.Order).ToList();
-            var listMainNav = new List<WidgetMng.Entities.PortalNavigationEntity>();
+            var listMainNav = new List<PortalNavigationEntity>();
             if (listCodeMainNav.Any()) {
                 // Items are loaded one at a time in the configured order, so the menu follows that
                 // order rather than Order; unknown codes are skipped.
@@ -122,7 +117,7 @@ namespace GALREVAN.PortalModules.UiNavigation.Components
                 MenuList = portalNavigationEntities.ToList(),
                 ListMainNavigation = listMainNav,
                 NumberOfMainNav = numberOfMainNav,
-                PortalSetting = portalSetting as WebPortalSetting,
+                PortalSetting = portalSetting,
                 HideIconList = hideIconListTmp,
                 UseCenterMainNav = useCenterMainNav,
                 ViPageUrl = viPageUrl,
