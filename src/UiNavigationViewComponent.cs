@@ -54,8 +54,8 @@ namespace GALREVAN.PortalModules.UiNavigation.Components
                 // Empty entries are dropped and each code is trimmed, so "a, b,,c" yields three
                 // codes.
                 var listMainNavPreTrim = mainNavs.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (var mainNavs1 in listMainNavPreTrim) {
-                    listCodeMainNav.Add(mainNavs1.Trim());
+                foreach (var mainNavCode in listMainNavPreTrim) {
+                    listCodeMainNav.Add(mainNavCode.Trim());
                 }
             }
 
@@ -70,10 +70,10 @@ namespace GALREVAN.PortalModules.UiNavigation.Components
 			{
 				useCenterMainNav = Convert.ToBoolean(centerMainNav);
 			}
-			bool hideIconListTmp = false;
+			bool shouldHideIconList = false;
 			if (!string.IsNullOrEmpty(hideIconList))
 			{
-				hideIconListTmp = Convert.ToBoolean(hideIconList);
+				shouldHideIconList = Convert.ToBoolean(hideIconList);
 			}
 			string numberOfMainNavTmp = GetMetaFieldValue(viewModel.ModuleConfig, "NumberOfMainNav", "");
 
@@ -118,7 +118,7 @@ namespace GALREVAN.PortalModules.UiNavigation.Components
                 ListMainNavigation = listMainNav,
                 NumberOfMainNav = numberOfMainNav,
                 PortalSetting = portalSetting,
-                HideIconList = hideIconListTmp,
+                HideIconList = shouldHideIconList,
                 UseCenterMainNav = useCenterMainNav,
                 ViPageUrl = viPageUrl,
                 EnPageUrl = enPageUrl,
